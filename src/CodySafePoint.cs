@@ -1,5 +1,3 @@
-using CombatSystem;
-using HealthSystem;
 using UnityEngine;
 
 /// <summary>

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Service.Character;
 using UnityEngine;
 
 /// <summary>

@@ -1,13 +1,7 @@
-using Service.Character;
 using UnityEngine;
 using BehaviorDesigner.Runtime;
-using CombatSystem;
-using CommonDataModel.StoryVariables;
 using DG.Tweening;
-using HealthSystem;
 using Undying.Actor;
-using Undying.AI;
-using Undying.AI.Service;
 using UnityAtoms;
 using UnityAtoms.BaseAtoms;
 using UnityEngine.Events;

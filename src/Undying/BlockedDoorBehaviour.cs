@@ -1,4 +1,3 @@
-using RootMotion.Dynamics;
 using Undying.Actor;
 using Undying.Interaction;
 using Undying.Sound;

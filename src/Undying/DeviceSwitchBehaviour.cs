@@ -1,7 +1,6 @@
 using UnityEngine;
 using Undying.Actor;
 using Undying.Interaction;
-using Undying.UI;
 using UnityAtoms.BaseAtoms;
 
 namespace Undying

@@ -1,7 +1,5 @@
 using System;
-using BehaviorDesigner.Runtime.Tasks.Unity.UnityTerrain;
 using DG.Tweening;
-using RootMotion.Dynamics;
 using Undying.Actor;
 using Undying.Interaction;
 using Undying.Sound;

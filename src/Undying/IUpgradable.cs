@@ -1,4 +1,3 @@
-using ScriptableFramework;
 using UnityEngine;
 
 namespace Undying

@@ -1,9 +1,6 @@
-using Service;
-using Service.HeroPlayer;
 using System;
 using Undying.Item;
 using UnityEngine;
-using Undying.LevelDesign;
 
 namespace Undying
 {

@@ -5,7 +5,6 @@ using UnityEngine;
 using UnityEngine.Events;
 using Undying.Actor;
 using Undying.Interaction;
-using Undying.LevelDesign;
 
 namespace Undying
 {

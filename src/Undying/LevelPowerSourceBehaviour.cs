@@ -1,7 +1,6 @@
 using UnityEngine;
 using Undying.Actor;
 using UnityEngine.Events;
-using UnityEngine.VFX;
 
 namespace Undying
 {

@@ -1,5 +1,4 @@
 using DG.Tweening;
-using STGameFramework.Utils;
 using Undying.Actor;
 using UnityAtoms.BaseAtoms;
 using UnityEngine;

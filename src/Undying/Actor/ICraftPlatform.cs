@@ -1,4 +1,3 @@
-using ScriptableFramework;
 using System.IO.Compression;
 using Undying.Actor;
 using Undying.Inventory;

@@ -1,5 +1,4 @@
 using System;
-using HS.Util.BinaryIO;
 using UnityEngine;
 
 namespace Undying.Actor
