@@ -69,9 +69,9 @@ public class ShinyController : MonoBehaviour
         switch (_state)
         {
             case State.Normal:
-                // Elapsed.Seconds is the whole-seconds part, so the check passes only once the
-                // wait is exceeded by a full second.
-                if (shinyEnable && _timer.Elapsed.Seconds > _shinyWaitTime)
+                // Elapsed.TotalSeconds counts fractions too, so the shine starts as soon as the
+                // wait has passed.
+                if (shinyEnable && _timer.Elapsed.TotalSeconds > _shinyWaitTime)
                 {
                     _state = State.Shiny;
                     SetShiny(true);
@@ -81,7 +81,7 @@ public class ShinyController : MonoBehaviour
             case State.Shiny:
                 // Turning shinyEnable off ends the shine at once instead of waiting out the 2
                 // seconds.
-                if (!shinyEnable || _timer.Elapsed.Seconds > 2)
+                if (!shinyEnable || _timer.Elapsed.TotalSeconds > 2)
                 {
                     _state = State.Normal;
                     SetShiny(false);

@@ -1,3 +1,4 @@
+using System.Threading;
 using System.Threading.Tasks;
 using BehaviorDesigner.Runtime;
 using Undying;
@@ -174,6 +175,45 @@ namespace Tests
             StandIn.RunFrames(1);
 
             Assert.Equal(1.5f, WaterPlane.WaterPlaneY);
+        }
+
+        [Fact]
+        public void ShineStartsAfterTheWaitAndEndsAfterAboutTwoSecondsOrWhenTurnedOff()
+        {
+            var flag = Shader.PropertyToID("Vector1_200B34A3");
+            (ShinyController, Material[]) Shiny(string name, int materialCount)
+            {
+                var shiny = Add<ShinyController>(name);
+                var renderer = shiny.gameObject.AddComponent<MeshRenderer>();
+                renderer.materials = new Material[materialCount];
+                for (var i = 0; i < materialCount; i++)
+                {
+                    renderer.materials[i] = new Material(Shader.Find("Lit"));
+                }
+                shiny.TargetMeshRenderer = renderer;
+                shiny.ShinyEnable = true;
+                return (shiny, renderer.materials);
+            }
+            var (_, shining) = Shiny("Shining", 2);
+            var (turnedOffShiny, turnedOff) = Shiny("TurnedOff", 2);
+            var (_, single) = Shiny("Single", 1);
+
+            StandIn.RunFrames(1);
+            Thread.Sleep(3200);
+            StandIn.RunFrames(1);
+            Assert.Equal(1, shining[1].GetFloat(flag));
+            Assert.Equal(1, turnedOff[1].GetFloat(flag));
+            Assert.Equal(0, single[0].GetFloat(flag));
+
+            turnedOffShiny.ShinyEnable = false;
+            StandIn.RunFrames(1);
+            Assert.Equal(0, turnedOff[1].GetFloat(flag));
+            Assert.Equal(1, shining[1].GetFloat(flag));
+
+            Thread.Sleep(2100);
+            StandIn.RunFrames(1);
+            Assert.Equal(0, shining[1].GetFloat(flag));
+            Assert.Equal(0, shining[0].GetFloat(flag));
         }
     }
 }

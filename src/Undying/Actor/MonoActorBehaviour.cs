@@ -31,6 +31,7 @@ namespace Undying.Actor
             if (actor is T target)
             {
                 Bind(target);
+                Bound = true;
                 return true;
             }
 
@@ -65,8 +66,8 @@ namespace Undying.Actor
         }
 
         /// <summary>
-        /// No setter here and never overridden in these types, so it stays false.
+        /// Turns true once TryBind has bound a record.
         /// </summary>
-        public virtual bool Bound { get; }
+        public virtual bool Bound { get; private set; }
     }
 }

@@ -137,8 +137,7 @@ namespace Undying.Actor
         public bool IsTwoPersonLock => true;
         public float UnLockTimeInMin { get => 5; }
         /// <summary>
-        /// Nothing in this class ever sets this, so GetJustUnlock returns false unless another
-        /// member of the class writes it.
+        /// Set when EndUnlock succeeds, so a lock loaded unlocked reads false.
         /// </summary>
         bool _justUnlocked = false;
 
@@ -308,6 +307,7 @@ namespace Undying.Actor
             if( success )
             {
                 lockActor.unlocked = true;
+                _justUnlocked = true;
                 SetOpenState( jumpToEnd: false );
             }
 
