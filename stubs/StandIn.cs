@@ -20,7 +20,7 @@ namespace UnityEngine
 
         /// <summary>
         /// Each frame: Start once for enabled behaviours not yet started, then FixedUpdate, Update and
-        /// LateUpdate on every enabled behaviour; Time advances by deltaTime.
+        /// LateUpdate on every enabled behaviour, with Time.deltaTime set.
         /// </summary>
         public static void RunFrames(int count, float deltaTime = 0.02f)
         {
@@ -47,8 +47,6 @@ namespace UnityEngine
                         }
                     }
                 }
-
-                Time.time += deltaTime;
             }
         }
 
