@@ -221,6 +221,13 @@ namespace Tests
             await Task.Delay(1500);
             Assert.Equal(PlayState.Playing, director.state);
             Assert.Equal(4, director.time);
+
+            StandIn.UnloadScene();
+            (_, director) = Build();
+            Load();
+            StandIn.UnloadScene();
+            await Task.Delay(1500);
+            Assert.Equal(PlayState.Paused, director.state);
         }
 
         [Fact]

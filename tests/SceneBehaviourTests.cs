@@ -51,10 +51,16 @@ namespace Tests
             coffin.gameObject.SendMessage("OnTriggerEnter", new GameObject("Player") { tag = "player" }.AddComponent<BoxCollider>());
             Assert.True(animator.GetCurrentAnimatorStateInfo(0).IsName("CoffinOpen"));
             Assert.Contains("VampireCoffin", Log.ToString());
+            var destroyed = Add<CoffinBehaviour>("DestroyedCoffin");
+            var destroyedAnimator = new GameObject("Lid").AddComponent<Animator>();
+            StandIn.SetField(destroyed, "animator", destroyedAnimator);
+            destroyed.OpenCoffin();
+            Object.DestroyImmediate(destroyed);
             await Task.Delay(14000);
             Assert.True(animator.GetCurrentAnimatorStateInfo(0).IsName("CoffinOpen"));
             await Task.Delay(1500);
             Assert.True(animator.GetCurrentAnimatorStateInfo(0).IsName("CoffinClose"));
+            Assert.True(destroyedAnimator.GetCurrentAnimatorStateInfo(0).IsName("CoffinOpen"));
 
             coffin.ShowBatVFX();
             Assert.True(bat.isPlaying);

@@ -36,9 +36,12 @@ namespace Undying
             animator.Play("CoffinOpen", 0, 0f);
             SoundPlayer.PlayOneShot("event:/SFXV2/Environment/HauntedHouseTricks/VampireCoffin", transform.position);
             IsInteracted = true;
-            // The delay keeps running after the object is destroyed, and the close then touches a
-            // destroyed animator.
+            // The delay keeps running after the object is destroyed, so the close is skipped then.
             await Task.Delay(15000);
+            if (!this)
+            {
+                return;
+            }
             animator.Play("CoffinClose", 0, 0f);
             // Cleared only after closing, so entering during the 15 seconds does not restart the
             // opening.

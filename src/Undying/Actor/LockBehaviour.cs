@@ -9,12 +9,15 @@ namespace Undying.Actor {
 		protected LockActor lockActor;
 
 		/// <summary>
-		/// async void delay: OnBind runs 1 second later, even if the object has since been
+		/// async void delay: OnBind runs 1 second later, unless the object has since been
 		/// destroyed.
 		/// </summary>
 		public override async void Bind(LockActor actor) {
 			lockActor = actor;
 			await Task.Delay(1000);
+			if (!this) {
+				return;
+			}
 			OnBind();
 		}
 
