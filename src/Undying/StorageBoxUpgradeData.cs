@@ -37,13 +37,11 @@ namespace Undying
                     }
                 }
 
-                int finalCount = upgradeMat.count + numPlus;
-                ItemMaterial mat = new ItemMaterial()
+                ret.Add(new ItemMaterial()
                 {
                     itemId = upgradeMat.itemId,
-                    count = finalCount
-                };
-                ret.Add(mat);
+                    count = upgradeMat.count + numPlus
+                });
             }
             return ret.ToArray();
         }
@@ -55,25 +53,23 @@ namespace Undying
         public List<ItemMaterial> GetDowngradeMaterials(int level)
         {
             List<ItemMaterial> ret = new List<ItemMaterial>();
-            foreach (var upgradeMat in _downgradeMats)
+            foreach (var downgradeMat in _downgradeMats)
             {
                 int numPlus = 0;
                 foreach (var infMat in _infinityMats)
                 {
-                    if (infMat.itemId == upgradeMat.itemId)
+                    if (infMat.itemId == downgradeMat.itemId)
                     {
                         numPlus = infMat.count *Mathf.Clamp(level, 0, infinityMatMaxLevel);
                         break;
                     }
                 }
 
-                int finalCount = upgradeMat.count + numPlus;
-                ItemMaterial mat = new ItemMaterial()
+                ret.Add(new ItemMaterial()
                 {
-                    itemId = upgradeMat.itemId,
-                    count = finalCount
-                };
-                ret.Add(mat);
+                    itemId = downgradeMat.itemId,
+                    count = downgradeMat.count + numPlus
+                });
             }
             return ret;
         }
