@@ -79,7 +79,7 @@ namespace Tests
             Assert.Throws<NullReferenceException>(() => lab.HasPower);
 
             UnityEngine.Object.DestroyImmediate(lab.GetComponent<GuidComponent>());
-            Assert.Equal(Guid.Empty, lab.GetSerializedIGuid());
+            Assert.Equal(Guid.Empty, lab.GetSerializedGuid());
             Assert.Contains("LabPower", Log.ToString());
         }
 

@@ -48,7 +48,7 @@ namespace Undying.Actor
         /// Without a GuidComponent it logs an error and returns Guid.Empty, so that actor cannot be
         /// saved apart from others.
         /// </summary>
-        public virtual Guid GetSerializedIGuid()
+        public virtual Guid GetSerializedGuid()
         {
             var guidComponent = GetComponent<GuidComponent>();
             if (guidComponent == null)
@@ -62,7 +62,7 @@ namespace Undying.Actor
 
         public virtual byte[] GetSerializedId()
         {
-            return GetSerializedIGuid().ToByteArray();
+            return GetSerializedGuid().ToByteArray();
         }
 
         /// <summary>
