@@ -24,6 +24,6 @@ public class StorageSpotAuthoring : MonoBehaviour
         
         // Skipped when unset, so the tree keeps its own default value.
         if(contentObj)
-            bt.SetVariableValue("ContentObj", contentObj ? contentObj : null);
+            bt.SetVariableValue("ContentObj", contentObj);
     }
 }
